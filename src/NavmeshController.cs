@@ -1,0 +1,66 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+public class NavmeshController : MonoBehaviour
+{
+    NavMeshAgent agent;
+    Animator h_animator;
+    private Transform player;
+    bool isAttack;
+    // Start is called before the first frame update
+    void Start()
+    {
+        h_animator = GetComponent<Animator>();
+        agent = GetComponent<NavMeshAgent>();
+        // Gives the agent a random first destination within 10 units when it starts standing
+        // still.
+        if (agent.desiredVelocity.magnitude < 0.1f)
+        {
+            agent.SetDestination(RandomNavmeshLocation(10.0f));
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (agent.enabled == true)
+        {
+            if (!agent.pathPending)
+            {
+                // The point returned here is never set as a destination.
+                RandomNavmeshLocation(20f);
+            }
+        }
+    }
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "fightingOrgan" && GlobalConstant.isAttack == true)
+        {
+            print("KickHit");
+            // player is never assigned in this class, so this needs it set before any hit happens.
+            agent.SetDestination(player.transform.position);
+            isAttack = true;
+
+            AttackAnimControl(isAttack);
+        }
+    }
+    void AttackAnimControl(bool h_attack)
+    {
+        h_animator.SetBool("isAttack", h_attack);
+        h_animator.SetBool("isRun", !h_attack);
+    }
+    public Vector3 RandomNavmeshLocation(float radius)
+    {
+        Vector3 randomDirection = Random.insideUnitSphere * radius;
+        randomDirection += transform.position;
+        NavMeshHit hit;
+        Vector3 finalPosition = Vector3.zero;
+        // Samples within radius on area mask 1; on failure the result is Vector3.zero, the world
+        // origin, not the agent's position.
+        if (NavMesh.SamplePosition(randomDirection, out hit, radius, 1))
+        {
+            finalPosition = hit.position;
+        }
+        return finalPosition;
+    }
+}
