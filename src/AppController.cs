@@ -1,0 +1,4 @@
+public static class AppController
+{
+    public static bool adShowing;
+}
