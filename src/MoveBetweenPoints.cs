@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class MoveBetweenPoints : MonoBehaviour
 {
+    Vector2 step = Vector2.right * 0.1f;
     // Start is called before the first frame update
     void Start()
     {
@@ -12,15 +13,14 @@ public class MoveBetweenPoints : MonoBehaviour
     void Update()
     {
         // Moves 0.1 units per frame, so speed depends on frame rate.
-        transform.Translate(Vector2.right * 0.1f);
-        if (transform.position.x <= 4f)
+        transform.Translate(step);
+        if (transform.position.x >= 4f)
         {
-            transform.Translate(-Vector2.right * 0.1f);
+            step = -Vector2.right * 0.1f;
         }
-        // Exact float comparison only holds when x lands exactly on -4.
-        if (transform.position.x == -4f)
+        if (transform.position.x <= -4f)
         {
-            transform.Translate(Vector2.right * 0.1f);
+            step = Vector2.right * 0.1f;
         }
     }
 }

@@ -8,7 +8,6 @@ public class MyIAPManager : MonoBehaviour
         public string purchaseID;
     }
 
-    // Index 4 is remove-ads and index 5 unlock-all; MainMenu and ObjectSelection buy by index.
     public static Product[] purchaseIDController =
     {
         new Product { purchaseID = "product0" },

@@ -12,6 +12,7 @@ public class NavmeshController : MonoBehaviour
     {
         h_animator = GetComponent<Animator>();
         agent = GetComponent<NavMeshAgent>();
+        player = GameObject.FindWithTag("Player").transform;
         // Gives the agent a random first destination within 10 units when it starts standing
         // still.
         if (agent.desiredVelocity.magnitude < 0.1f)
@@ -37,7 +38,6 @@ public class NavmeshController : MonoBehaviour
         if (other.gameObject.tag == "fightingOrgan" && GlobalConstant.isAttack == true)
         {
             print("KickHit");
-            // player is never assigned in this class, so this needs it set before any hit happens.
             agent.SetDestination(player.transform.position);
             isAttack = true;
 

@@ -1,6 +1,5 @@
-// Stand-ins for the three ad networks, which are not rebuilt: no ad is fetched or shown. Unity Ads
-// is ready and reports Finished unless a test picks another result; AppLovin and Vungle have no ad
-// available unless a test says so.
+// Stand-ins for the ad networks, not rebuilt: Unity Ads is ready and reports Finished unless a test
+// picks another result; AppLovin and Vungle have no ad unless a test says so.
 using System;
 using UnityEngine;
 
@@ -20,8 +19,8 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static bool ready = true;
-        public static ShowResult result = ShowResult.Finished;
+        internal static bool ready = true;
+        internal static ShowResult result = ShowResult.Finished;
 
         public static bool IsReady(string placementId)
         {
@@ -37,7 +36,7 @@ namespace UnityEngine.Advertisements
 
 public static class AppLovin
 {
-    public static bool ready;
+    internal static bool ready;
 
     public static bool IsIncentInterstitialReady()
     {
@@ -52,7 +51,7 @@ public static class AppLovin
 
 public static class Vungle
 {
-    public static bool available;
+    internal static bool available;
     public static event Action<string> onAdFinishedEvent;
 
     public static bool isAdvertAvailable(string placementID)

@@ -1,8 +1,10 @@
 // Stand-in for the app store's billing, which is not rebuilt: every purchase goes unpaid. Only a
-// test's own call sets pays.
+// test's own call sets pays, so the example can't.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("tests")]
+
 public static class AppStore
 {
-    public static bool pays;
+    internal static bool pays;
 
     public static bool Buy(string productId)
     {

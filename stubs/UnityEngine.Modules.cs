@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's modules (scene management, UI, timeline, navmesh): only the
-// members the game's scripts and the example call.
+// Stand-in for Unity's scene management, UI, timeline and navmesh: only the members called.
 using System;
 
 namespace UnityEngine.SceneManagement

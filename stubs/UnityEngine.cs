@@ -1,11 +1,11 @@
-// Stand-in for the Unity engine, which is the host and is not rebuilt here: only the members the
-// game's scripts and the example call. Engine.Frame is the engine's loop; scenes are built in code
-// by the host through SceneManager.builder. Vector and rotation math is handed to System.Numerics.
+// Stand-in for the Unity engine, which is the host and is not rebuilt: only the members that the
+// game and the example call. Engine.Frame is the engine's loop; the math is System.Numerics'.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using UnityEngine.SceneManagement;
 using Numerics = System.Numerics;
 
 namespace UnityEngine;
@@ -16,35 +16,41 @@ public static class Engine
     // Work the engine finishes on the next frame, such as an ad that has been played.
     public static Action nextFrame;
 
-    // One frame: OnEnable and Start once for each enabled script on an active object, then Update.
     public static void Frame()
     {
         var queued = nextFrame;
         nextFrame = null;
         queued?.Invoke();
+        Begin();
+        foreach (var script in Scripts())
+        {
+            Call(script, "Update");
+        }
+        if (SceneManager.pending != null)
+        {
+            Load(SceneManager.pending);
+        }
+    }
+
+    // Unloads every object of the scene, has the host build the named one, and starts its scripts.
+    public static void Load(string scene)
+    {
+        objects.Clear();
+        SceneManager.pending = null;
+        SceneManager.sceneName = scene;
+        SceneManager.builder?.Invoke(scene);
+        Begin();
+    }
+
+    // OnEnable and Start once for each enabled script on an active object.
+    static void Begin()
+    {
         foreach (var script in Scripts().Where(s => !s.started))
         {
             script.started = true;
             Call(script, "OnEnable");
             Call(script, "Start");
         }
-        foreach (var script in Scripts())
-        {
-            Call(script, "Update");
-        }
-        if (SceneManagement.SceneManager.pending != null)
-        {
-            Load(SceneManagement.SceneManager.pending);
-        }
-    }
-
-    // Unloads every object of the scene and has the host build the named one.
-    public static void Load(string scene)
-    {
-        objects.Clear();
-        SceneManagement.SceneManager.pending = null;
-        SceneManagement.SceneManager.sceneName = scene;
-        SceneManagement.SceneManager.builder?.Invoke(scene);
     }
 
     static List<MonoBehaviour> Scripts()
@@ -55,16 +61,7 @@ public static class Engine
 
     static void Call(MonoBehaviour script, string message)
     {
-        var method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-        try
-        {
-            method?.Invoke(script, null);
-        }
-        catch (TargetInvocationException e)
-        {
-            // As in Unity, a script's exception is logged and the frame goes on.
-            Debug.LogError(e.InnerException);
-        }
+        script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(script, null);
     }
 }
 
@@ -89,7 +86,6 @@ public class GameObject : Object
     public string tag = "Untagged";
     public Transform transform;
     internal List<Component> components = new List<Component>();
-    bool active = true;
 
     public GameObject(string name)
     {
@@ -98,11 +94,11 @@ public class GameObject : Object
         Engine.objects.Add(this);
     }
 
-    public bool activeSelf => active;
+    public bool activeSelf { get; private set; } = true;
 
     public void SetActive(bool value)
     {
-        active = value;
+        activeSelf = value;
     }
 
     public T AddComponent<T>() where T : Component, new()
@@ -160,7 +156,6 @@ public class Transform : Component
     public Quaternion rotation = Quaternion.identity;
     public Vector3 forward => rotation * Vector3.forward;
 
-    // Moves in the object's own axes, as Unity's default Space.Self does.
     public void Translate(Vector3 translation)
     {
         position = position + rotation * translation;
@@ -224,22 +219,16 @@ public struct Vector2
 {
     public float x, y;
 
-    public Vector2(float x, float y)
-    {
-        this.x = x;
-        this.y = y;
-    }
-
-    public static Vector2 right => new Vector2(1, 0);
+    public static Vector2 right => new Vector2 { x = 1 };
 
     public static Vector2 operator *(Vector2 a, float d)
     {
-        return new Vector2(a.x * d, a.y * d);
+        return new Vector2 { x = a.x * d, y = a.y * d };
     }
 
     public static Vector2 operator -(Vector2 a)
     {
-        return new Vector2(-a.x, -a.y);
+        return a * -1;
     }
 
     public static implicit operator Vector3(Vector2 v)
@@ -272,7 +261,6 @@ public struct Quaternion
 
 public static class Time
 {
-    // The stand-in's frames are a steady 60 a second.
     public static float deltaTime = 1f / 60;
 }
 
@@ -332,7 +320,6 @@ public class Collider : Component
 
 public static class Physics
 {
-    // Colliders are taken as points at their object's position.
     public static Collider[] OverlapSphere(Vector3 position, float radius)
     {
         return Engine.objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Collider>())
@@ -389,12 +376,11 @@ public static class Debug
 
 public static class Application
 {
-    // A placeholder: the game's real store id is not part of these files.
     public static string identifier = "com.example.game";
 
     public static void LoadLevel(string name)
     {
-        SceneManagement.SceneManager.pending = name;
+        SceneManager.pending = name;
     }
 
     public static void OpenURL(string url)
@@ -408,28 +394,24 @@ public static class PlayerPrefs
 {
     const string file = "PlayerPrefs.txt";
 
-    static Dictionary<string, string> Read()
+    static IEnumerable<string> Lines()
     {
-        return File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => p[1])
-            : new Dictionary<string, string>();
+        return File.Exists(file) ? File.ReadAllLines(file) : new string[0];
     }
 
     public static int GetInt(string key, int defaultValue = 0)
     {
-        return Read().TryGetValue(key, out var value) ? int.Parse(value) : defaultValue;
+        var line = Lines().FirstOrDefault(l => l.StartsWith(key + "="));
+        return line == null ? defaultValue : int.Parse(line.Substring(key.Length + 1));
     }
 
     public static void SetInt(string key, int value)
     {
-        var prefs = Read();
-        prefs[key] = "" + value;
-        File.WriteAllLines(file, prefs.Select(p => p.Key + "=" + p.Value));
+        File.WriteAllLines(file, Lines().Where(l => !l.StartsWith(key + "=")).Append(key + "=" + value).ToList());
     }
 
     public static void DeleteKey(string key)
     {
-        var prefs = Read();
-        prefs.Remove(key);
-        File.WriteAllLines(file, prefs.Select(p => p.Key + "=" + p.Value));
+        File.WriteAllLines(file, Lines().Where(l => !l.StartsWith(key + "=")).ToList());
     }
 }
