@@ -26,10 +26,9 @@ public class NavmeshController : MonoBehaviour
     {
         if (agent.enabled == true)
         {
-            if (!agent.pathPending)
+            if (!agent.pathPending && !isAttack)
             {
-                // The point returned here is never set as a destination.
-                RandomNavmeshLocation(20f);
+                agent.SetDestination(RandomNavmeshLocation(20f));
             }
         }
     }

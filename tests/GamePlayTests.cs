@@ -22,7 +22,9 @@ public class GamePlayTests : SceneTests
     {
         var enemy = GameObject.Find("Enemy");
         var agent = enemy.GetComponent<NavMeshAgent>();
-        Assert.InRange((agent.destination - enemy.transform.position).magnitude, 0.01f, 10f);
+        var first = agent.destination;
+        Run("frames 1");
+        Assert.InRange((agent.destination - first).magnitude, 0.01f, 40f);
         Run("NavmeshController.OnTriggerEnter Foot");
         Assert.False(enemy.GetComponent<Animator>().GetBool("isAttack"));
         Run("GlobalConstant.isAttack true", "NavmeshController.OnTriggerEnter Foot");
