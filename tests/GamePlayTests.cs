@@ -24,7 +24,8 @@ public class GamePlayTests : SceneTests
         var agent = enemy.GetComponent<NavMeshAgent>();
         var first = agent.destination;
         Run("frames 1");
-        Assert.InRange((agent.destination - first).magnitude, 0.01f, 40f);
+        Assert.NotEqual(first, agent.destination);
+        Assert.InRange((agent.destination - enemy.transform.position).magnitude, 0.01f, 20f);
         Run("NavmeshController.OnTriggerEnter Foot");
         Assert.False(enemy.GetComponent<Animator>().GetBool("isAttack"));
         Run("GlobalConstant.isAttack true", "NavmeshController.OnTriggerEnter Foot");
