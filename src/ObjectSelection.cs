@@ -123,12 +123,8 @@ public class ObjectSelection : MonoBehaviour
         {
             // Buying raises the owned count by one, not to this index, so it unlocks only the next
             // character in order.
-            var t_index = Data.Instance.GetPurchasedPlayer();
-            t_index = t_index + 1;
-            Data.Instance.SetPurchasedPlayer(t_index);
-            var t_value = Data.Instance.GetCoins();
-            t_value = t_value - price[index];
-            Data.Instance.SetCoins(t_value);
+            Data.Instance.SetPurchasedPlayer(Data.Instance.GetPurchasedPlayer() + 1);
+            Data.Instance.SetCoins(Data.Instance.GetCoins() - price[index]);
             buyButton.SetActive(false);
             pricePannel.SetActive(false);
             selectButton.SetActive(true);
