@@ -4,13 +4,13 @@ using UnityEngine.AI;
 public class NavmeshController : MonoBehaviour
 {
     NavMeshAgent agent;
-    Animator h_animator;
+    Animator animator;
     private Transform player;
     bool isAttack;
     // Start is called before the first frame update
     void Start()
     {
-        h_animator = GetComponent<Animator>();
+        animator = GetComponent<Animator>();
         agent = GetComponent<NavMeshAgent>();
         player = GameObject.FindWithTag("Player").transform;
         // Gives the agent a random first destination within 10 units when it starts standing
@@ -43,10 +43,10 @@ public class NavmeshController : MonoBehaviour
             AttackAnimControl(isAttack);
         }
     }
-    void AttackAnimControl(bool h_attack)
+    void AttackAnimControl(bool attack)
     {
-        h_animator.SetBool("isAttack", h_attack);
-        h_animator.SetBool("isRun", !h_attack);
+        animator.SetBool("isAttack", attack);
+        animator.SetBool("isRun", !attack);
     }
     public Vector3 RandomNavmeshLocation(float radius)
     {
